@@ -1,0 +1,8 @@
+/// <summary>
+/// The default value 0 is ANNOTATION_NONE.
+/// </summary>
+public enum AN_PlusBtnAnnotation {
+	ANNOTATION_NONE = 0,
+	ANNOTATION_BUBBLE = 1,
+	ANNOTATION_INLINE = 2
+}

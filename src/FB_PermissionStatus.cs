@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// The default value 0 is Granted.
+/// </summary>
+public enum FB_PermissionStatus {
+	Granted,
+	Declined
+}
