@@ -280,12 +280,13 @@ public class guiScript : MonoBehaviour
             // money, not the amount the player last held.
             totalMoney = PlayerPrefs.GetInt("LASTMONEY") + PlayerPrefs.GetInt("initMoney");
             money.text = "MONEY: " + totalMoney;
-            zivoty.text = "LIFE " + PlayerPrefs.GetInt("LASTLIFE");
+            life = PlayerPrefs.GetInt("LASTLIFE");
+            zivoty.text = "LIFE " + life;
             currentLevel = PlayerPrefs.GetInt("LASTLEVEL");
             wave.text = "WAVE: " + currentLevel;
             // Replays the unlocks of earlier levels. vypniOkno unlocks tower N-2 on reaching level
-            // N, so resuming at level 5 enables towers 0 to 3.
-            for (int i = 1; i < currentLevel; i++)
+            // N, so resuming at level 5 enables towers 0 to 3; levels past 16 unlock nothing more.
+            for (int i = 1; i < currentLevel && i < 16; i++)
             {
                 enableTower(i - 1);
             }
@@ -584,7 +585,7 @@ public class guiScript : MonoBehaviour
             detailViewMinionDesc[detailViewCurrentIndex].SetActive(false);
             detailViewMinionObj[detailViewCurrentIndex].SetActive(false);
             detailViewCurrentIndex++;
-            if (detailViewCurrentIndex == 28)
+            if (detailViewCurrentIndex == 29)
             {
                 detailViewCurrentIndex = 0;
             }
@@ -793,7 +794,7 @@ public class guiScript : MonoBehaviour
         // is reset so the next run starts at level 1, and the menu loads after 3 s.
         if (currentLevel >= 29)
         {
-            CancelInvoke("vypniokno");
+            CancelInvoke("vypniOkno");
             levelCompleteWindow.SetActive(false);
             gameCompleteWindow.SetActive(true);
             PlayerPrefs.SetInt("LASTLEVEL", 1);
@@ -869,7 +870,7 @@ public class guiScript : MonoBehaviour
         }
         else if (level == 13)
         {
-            hintFunction("_ghul", "hammer", 9, 0, 6, false);
+            hintFunction("_ghul", "hammer", 13, 0, 6, false);
         }
         else if (level == 14)
         {

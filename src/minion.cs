@@ -421,7 +421,7 @@ public class minion : MonoBehaviour
     {
         if (sliderr != null)
         {
-            sliderr.alpha = 1.0f;
+            sliderr.alpha = 0.0f;
         }
     }
 
@@ -527,7 +527,7 @@ public class minion : MonoBehaviour
                 GetComponentInChildren<Animation>().Play("4legDeath_GoAsleep");
             }
         }
-        else if (name.StartsWith("wavern"))
+        else if (name.StartsWith("wyvern"))
         {
             if (GetComponentInChildren<Animation>() != null)
             {

@@ -168,9 +168,9 @@ public class setTower : MonoBehaviour {
             activeTower.GetComponent<SphereCollider>().radius = NovyRadiusVeze;
 
             activeTower.transform.parent = transform;
-			// The world position is set after parenting, so the tower ends up at a fixed world
-			// height instead of at an offset inside the slot.
-			activeTower.transform.transform.position = new Vector3(0.0f, -3.4f, 0.0f);
+			// The local position is set after parenting, so the tower stands at an offset inside
+			// the slot.
+			activeTower.transform.transform.localPosition = new Vector3(0.0f, -3.4f, 0.0f);
 			
             activeIndex = index;
 
@@ -186,7 +186,7 @@ public class setTower : MonoBehaviour {
         activeTower.GetComponent<SphereCollider>().radius = NovyRadiusVeze;
 
         activeTower.transform.parent = transform;
-        activeTower.transform.transform.position = new Vector3(0.0f, -3.4f, 0.0f);
+        activeTower.transform.transform.localPosition = new Vector3(0.0f, -3.4f, 0.0f);
 
         activeIndex = index;
         

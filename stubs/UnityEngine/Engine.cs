@@ -6,6 +6,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("Example")]
+
 namespace UnityEngine
 {
     public static class Engine
@@ -29,21 +31,14 @@ namespace UnityEngine
         /// <summary>The host presses a key for the next frame.</summary>
         public static void Press(KeyCode key) => keyDown = key;
 
-        /// <summary>Runs one frame of the given unscaled length.</summary>
+        /// <summary>Runs one frame of the given unscaled length. A scene loaded at its end is awake and started.</summary>
         public static void Step(float seconds)
         {
             Wake();
             Time.deltaTime = seconds * Time.timeScale;
             now += Time.deltaTime;
             Time.time = (float)now;
-            foreach (var b in Running())
-            {
-                if (!b.started)
-                {
-                    b.started = true;
-                    Call(b, "Start");
-                }
-            }
+            StartAll();
             foreach (var b in Running())
             {
                 if (b.started)
@@ -61,6 +56,18 @@ namespace UnityEngine
                 LoadNow();
         }
 
+        static void StartAll()
+        {
+            foreach (var b in Running())
+            {
+                if (!b.started)
+                {
+                    b.started = true;
+                    Call(b, "Start");
+                }
+            }
+        }
+
         static List<Behaviour> Running() => objects.Where(o => o.activeInHierarchy)
             .SelectMany(o => o.components.OfType<Behaviour>()).Where(b => b.awoken && b.isEnabled && !b.destroyed).ToList();
 
@@ -76,6 +83,7 @@ namespace UnityEngine
             touching.Clear();
             scenes[name]();
             Wake();
+            StartAll();
         }
 
         /// <summary>Awake, then OnEnable, for new behaviours whose object is active.</summary>
@@ -167,7 +175,7 @@ namespace UnityEngine
                 foreach (var child in go.transform.children.ToList())
                     Remove(child.gameObject);
                 go.transform.SetParentRaw(null);
-                foreach (var c in go.components)
+                foreach (var c in go.components.ToList())
                     Remove(c);
                 objects.Remove(go);
             }
