@@ -47,13 +47,13 @@ namespace UnityEngine
             RunInvokes();
             Triggers();
             keyDown = null;
+            if (sceneToLoad != null)
+                LoadNow();
             foreach (var d in destroys.Where(d => d.due <= now).ToList())
             {
                 destroys.Remove(d);
                 Remove(d.target);
             }
-            if (sceneToLoad != null)
-                LoadNow();
         }
 
         static void StartAll()
