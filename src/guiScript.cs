@@ -8,8 +8,8 @@ using UnityStandardAssets.ImageEffects;
 /// <summary>
 /// HUD controller for one level scene. It owns money, lives and the level number, and the build,
 /// upgrade, spell and encyclopedia panels. It persists progress in PlayerPrefs under LASTLEVEL,
-/// LASTMONEY and LASTLIFE. Time.timeScale 0 is used for pause, the encyclopedia and game over, and
-/// that also holds back every Invoke timer in this class.
+/// LASTMONEY and LASTLIFE. Time.timeScale 0 is used for pause and the encyclopedia, and that also
+/// holds back every Invoke timer in this class; game over keeps time running for its reload.
 /// </summary>
 public class guiScript : MonoBehaviour
 {
@@ -178,8 +178,7 @@ public class guiScript : MonoBehaviour
     void Start()
     {
 
-		// timeScale carries over between scene loads, and game over leaves it at 0, so it is
-		// restored here.
+		// timeScale carries over between scene loads, so it is restored here.
 		Time.timeScale = 1f;
 
 		// Level 1 is low, 2 medium, 3 good, above 3 best. Level 0 matches no branch and leaves the
@@ -637,7 +636,6 @@ public class guiScript : MonoBehaviour
             life = 0;
 			end = true;
             gameOverWindow.SetActive(true);
-            Time.timeScale = 0;
             // Resets saved progress so the next load of the scene starts a new game instead of
             // resuming.
             PlayerPrefs.SetInt("LASTLEVEL", 1);

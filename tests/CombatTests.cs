@@ -1,0 +1,70 @@
+using System.Globalization;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class CombatTests
+{
+    static string TapAt(Vector3 p) => string.Format(CultureInfo.InvariantCulture, "tap {0} {1} {2}", p.x, p.y, p.z);
+    static float Health(GameObject enemy) => enemy.GetComponent<ColliderDisplayText>().mText.GetComponent<cacheSliderValue>().sliderValue;
+
+    [Fact]
+    public void Job14_EnemiesReachingTheEndCostLivesUntilGameOverReloadsTheLevel()
+    {
+        Play.Level(("LASTLEVEL", 2), ("LASTLIFE", 2));
+        Play.Do("wait 33");
+        Assert.Equal("LIFE 1", Play.Label("zivoty"));
+        Assert.False(Play.Find("gameOverWindow").activeSelf);
+        Play.Do("wait 4");
+        Assert.Equal("LIFE 0", Play.Label("zivoty"));
+        Assert.True(Play.Find("gameOverWindow").activeSelf);
+        Assert.Equal(1, PlayerPrefs.GetInt("LASTLEVEL"));
+        Play.Do("wait 6");
+        Assert.False(Play.Find("gameOverWindow").activeSelf);
+        Assert.Equal("LIFE 20", Play.Label("zivoty"));
+        Assert.False(Play.Errors);
+    }
+
+    [Fact]
+    public void Job17_APickedSpellIsCastAtTheTapHurtsAndComesBackAfterItsCooldown()
+    {
+        Play.Level();
+        Play.Do("press guiScript.openSpells", "wait 5", "press guiScript.spell1", "tap 30 0 20");
+        Assert.False(Play.Find("SpellDeath").activeSelf);
+        Play.Do("wait 1");
+        var enemy = Play.Find("GOLEM(Clone)");
+        Play.Do(TapAt(enemy.transform.position));
+        Assert.True(Play.Find("SpellDeath").activeSelf);
+        Assert.Equal(0.7f, Health(enemy), 3);
+        Assert.False(Play.Get<guiScript>("gui").screenRay.canCastSpells);
+        Play.Do("wait 7");
+        Assert.False(Play.Find("SpellDeath").activeSelf);
+        Play.Do("press guiScript.spell1", "wait 1");
+        Assert.False(Play.Get<guiScript>("gui").screenRay.canCastSpells);
+        Play.Do("wait 13", "press guiScript.spell1", "wait 1");
+        Assert.True(Play.Get<guiScript>("gui").screenRay.canCastSpells);
+    }
+
+    [Fact]
+    public void Job18_TappingDroppedGoldAddsItsMoney()
+    {
+        Play.Level();
+        Play.Do("doubletap slot0", "press guiScript.T1", "wait 30", "tap gold(Clone)");
+        Assert.Equal("MONEY : 210", Play.Label("money"));
+        Assert.True(Play.Get<AudioSource>("moneySound").isPlaying);
+        Assert.Null(Play.Find("gold(Clone)"));
+    }
+
+    [Fact]
+    public void Job19_HitsOnTheChestDropGoldAndAChestComesBack()
+    {
+        Play.Level();
+        var chest = new[] { "chest0", "chest1" }.First(c => Play.Find(c).activeSelf);
+        for (int i = 0; i < 10 && Play.Find("gold(Clone)") == null; i++)
+            Play.Do("tap " + chest, "wait 0.3");
+        Assert.Equal(10, Play.Get<gold>("gold(Clone)").money);
+        Assert.False(Play.Get<BoxCollider>(chest).enabled);
+        Play.Do("wait 10");
+        Assert.Contains(new[] { "chest0", "chest1" }, c => Play.Find(c).activeSelf && Play.Get<BoxCollider>(c).enabled);
+    }
+}
