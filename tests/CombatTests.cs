@@ -67,4 +67,24 @@ public class CombatTests
         Play.Do("wait 10");
         Assert.Contains(new[] { "chest0", "chest1" }, c => Play.Find(c).activeSelf && Play.Get<BoxCollider>(c).enabled);
     }
+
+    [Fact]
+    public void MinionSlips_WyvernPlaysItsDeathAndTheHealthBarHidesAfterAHit()
+    {
+        Play.Level(("LASTLEVEL", 12), ("LASTLIFE", 20));
+        Play.Do("wait 2");
+        var wyvern = Play.Find("wyvern(Clone)");
+        var bar = wyvern.GetComponent<ColliderDisplayText>().mText.GetComponentInChildren<UISlider>();
+        for (int spell = 1; spell <= 4; spell++)
+        {
+            Play.Do("press guiScript.spell" + spell, "wait 0.6", TapAt(wyvern.transform.position));
+            Assert.Equal(1f, bar.alpha);
+            if (spell == 1)
+            {
+                Play.Do("wait 3.1");
+                Assert.Equal(0f, bar.alpha);
+            }
+        }
+        Assert.Equal("FallLoopToDeathHitTheGround", wyvern.GetComponent<Animation>().clip);
+    }
 }

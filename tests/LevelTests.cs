@@ -85,6 +85,7 @@ public class LevelTests
         Play.Level();
         Play.Do("doubletap slot0", "press guiScript.T1", "press guiScript.upgradeTowerButton");
         Assert.Equal("Tow_Gatling2(Clone)", Slot(0).activeTower.name);
+        Assert.Equal("(75.00, 0.00, 17.00)", Slot(0).activeTower.transform.position.ToString());
         Assert.Equal("MONEY: 100", Play.Label("money"));
         Play.Do("press guiScript.upgradeTowerButton");
         Assert.True(Play.Get<AudioSource>("denySound").isPlaying);
@@ -142,6 +143,22 @@ public class LevelTests
         Assert.True(PlayerPrefs.GetFloat("damageDone") > 0);
         Play.Do("wait 3");
         Assert.True(enemy == null);
+        Assert.False(Play.Errors);
+    }
+
+    [Fact]
+    public void GuiScriptSlips_EncyclopediaReachesTheLastEnemyLevel13HintsItsEnemyAndLateResumeStarts()
+    {
+        Play.Level(("LASTLEVEL", 12), ("LASTLIFE", 20));
+        Play.Do("press guiScript.pauseGame", "press guiScript.openMinions", "press guiScript.toLeft", "press guiScript.toLeft", "press guiScript.toRight");
+        Assert.True(Play.Find("minionDesc28").activeSelf);
+        Play.Do("press guiScript.closeDetailview", "press guiScript.pauseGame", "wait 80", "press guiScript.topIcon1");
+        Assert.Equal("WAVE: 13", Play.Label("wave"));
+        Assert.True(Play.Find("minionDesc13").activeSelf);
+
+        Play.Level(("LASTLEVEL", 20), ("LASTLIFE", 20));
+        Assert.All(Enumerable.Range(0, 15), i => Assert.False(Play.Find("zamek" + i).activeSelf));
+        Assert.Single(new[] { "chest0", "chest1" }, c => Play.Find(c).activeSelf);
         Assert.False(Play.Errors);
     }
 }
