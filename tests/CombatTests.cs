@@ -69,7 +69,7 @@ public class CombatTests
     }
 
     [Fact]
-    public void MinionSlips_WyvernPlaysItsDeathAndTheHealthBarHidesAfterAHit()
+    public void Job13_MinionSlips_WyvernPlaysItsDeathAndTheHealthBarHidesAfterAHit()
     {
         Play.Level(("LASTLEVEL", 12), ("LASTLIFE", 20));
         Play.Do("wait 2");
@@ -86,5 +86,40 @@ public class CombatTests
             }
         }
         Assert.Equal("FallLoopToDeathHitTheGround", wyvern.GetComponent<Animation>().clip);
+    }
+
+    [Fact]
+    public void Job13_EachShotKindHurtsByTheArmourModifierPoisonAndFireTickFiveTimesIceSlows()
+    {
+        Play.Level();
+        var prefabs = Play.Get<wave>("packs").enemies;
+        // Levels 1, 2 and 3 wear light, no and heavy armour; their health is 100, 140 and 180.
+        var kinds = new (string tag, bool projectile, int ticks, float[] mods)[] {
+            ("GatlingFire", false, 1, new[] { 1f, 1.25f, 0.75f }), ("Arrow", true, 1, new[] { 1.5f, 0.5f, 2f }),
+            ("CanonFire", false, 1, new[] { 1.5f, 0.75f, 1.5f }), ("PoisonSpray", false, 5, new[] { 1f, 1.5f, 0.5f }),
+            ("fireSphere", true, 5, new[] { 1.5f, 0.75f, 1.5f }), ("IceProjectile", true, 1, new[] { 1.5f, 0.75f, 1.5f }) };
+        var enemies = kinds.SelectMany((k, i) => Enumerable.Range(0, 3).Select(a =>
+            (GameObject)Object.Instantiate(prefabs[a], new Vector3(-40 - 9 * i - 3 * a, 0, 60), Quaternion.identity))).ToArray();
+        Play.Do("wait 1.2");
+        for (int i = 0; i < enemies.Length; i++)
+        {
+            enemies[i].GetComponent<minion>().splineM.Stop();
+            var shot = new GameObject(kinds[i / 3].tag) { tag = kinds[i / 3].tag };
+            shot.transform.position = enemies[i].transform.position;
+            shot.AddComponent<SphereCollider>().radius = 0.3f;
+            if (kinds[i / 3].projectile)
+                shot.AddComponent<Projectile_BallTurret>().damage = 10;
+            else
+                shot.AddComponent<particleProjectile>().damage = 10;
+        }
+        Play.Do("wait 5");
+        for (int i = 0; i < enemies.Length; i++)
+        {
+            var kind = kinds[i / 3];
+            Assert.Equal(1f - 10f * kind.mods[i % 3] * kind.ticks / (100 + 40 * (i % 3)), Health(enemies[i]), 3);
+        }
+        Assert.Equal(2.4f, enemies[15].GetComponent<minion>().splineM.speed, 3);
+        Assert.Equal(3f, enemies[0].GetComponent<minion>().splineM.speed);
+        Assert.False(Play.Errors);
     }
 }

@@ -147,7 +147,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void GuiScriptSlips_EncyclopediaReachesTheLastEnemyLevel13HintsItsEnemyAndLateResumeStarts()
+    public void Job8And20_GuiScriptSlips_EncyclopediaReachesTheLastEnemyLevel13HintsItsEnemyAndLateResumeStarts()
     {
         Play.Level(("LASTLEVEL", 12), ("LASTLIFE", 20));
         Play.Do("press guiScript.pauseGame", "press guiScript.openMinions", "press guiScript.toLeft", "press guiScript.toLeft", "press guiScript.toRight");

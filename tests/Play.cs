@@ -48,6 +48,14 @@ static class Play
         return output.ToString();
     }
 
+    /// <summary>Lets the game run until the condition holds, at most the given seconds.</summary>
+    public static void Until(Func<bool> condition, float seconds = 60f)
+    {
+        for (float t = 0; t < seconds && !condition(); t += 0.1f)
+            Do("wait 0.1");
+        Xunit.Assert.True(condition());
+    }
+
     public static string Output => output.ToString();
     public static bool Errors => Output.Contains("Exception");
     public static GameObject Find(string name) => Commands.Find(name, true);
