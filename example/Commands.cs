@@ -21,8 +21,8 @@ public static class Commands
             case "press":
                 var parts = arg.Split('.');
                 var target = Active().SelectMany(o => o.components).FirstOrDefault(c => c.GetType().Name == parts[0]);
-                if (target == null)
-                    Console.WriteLine("no active " + parts[0]);
+                if (target == null || target.GetType().GetMethod(parts[1], Type.EmptyTypes) == null)
+                    Console.WriteLine("no active " + arg);
                 else
                     Engine.Call(target, parts[1]);
                 break;

@@ -25,6 +25,5 @@ namespace DigitalRuby.BasicTouchGesturePack
     public class LongPressGesture
     {
         public GameObject Selection;
-        public Vector3 Position;
     }
 }
