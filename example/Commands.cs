@@ -27,16 +27,16 @@ public static class Commands
                     Engine.Call(target, parts[1]);
                 break;
             case "doubletap":
-                Send("OnDoubleTap", new TapGesture { Selection = Find(arg) });
+                Send("OnDoubleTap", new TapGesture { Selection = Hit(arg) });
                 break;
             case "longpress":
-                Send("OnLongPress", new LongPressGesture { Selection = Find(arg) });
+                Send("OnLongPress", new LongPressGesture { Selection = Hit(arg) });
                 break;
             case "tap":
                 if (words.Length == 4)
                     Send("OnTap", new TapGesture { Position = new Vector3(Number(words[1]), Number(words[2]), Number(words[3])) });
                 else
-                    Send("OnTap", new TapGesture { Selection = Find(arg), Position = Find(arg)?.transform.position ?? Vector3.zero });
+                    Send("OnTap", new TapGesture { Selection = Hit(arg), Position = Find(arg)?.transform.position ?? Vector3.zero });
                 break;
             case "back":
                 Engine.Press(KeyCode.Escape);
@@ -84,6 +84,13 @@ public static class Commands
     public static GameObject Find(string name, bool all = false)
     {
         return Active().FirstOrDefault(o => o.name == name) ?? (all ? Engine.objects.FirstOrDefault(o => o.name == name) : null);
+    }
+
+    /// <summary>The active object of that name while one of its colliders is on, as the gesture raycaster hits it.</summary>
+    static GameObject Hit(string name)
+    {
+        var o = Find(name);
+        return o != null && o.components.OfType<Collider>().Any(c => c.enabled) ? o : null;
     }
 
     static void Show(GameObject o)

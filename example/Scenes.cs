@@ -86,6 +86,7 @@ public static class Scenes
         gui.money = Add<UILabel>("money", ui);
         gui.zivoty = Add<UILabel>("zivoty", ui);
         gui.wave = Add<UILabel>("wave", ui);
+        gui.wave.text = "WAVE: 1";
         gui.reward = Add<UILabel>("reward", ui);
         gui.moneySound = Add<AudioSource>("moneySound", ui);
         gui.buildSound = Add<AudioSource>("buildSound", ui);
@@ -136,6 +137,7 @@ public static class Scenes
         end.gameObject.AddComponent<BoxCollider>().size = new Vector3(2, 2, 2);
 
         var goldPrefab = Add<gold>("gold", prefabs).gameObject;
+        goldPrefab.AddComponent<BoxCollider>();
         var waves = Add<wave>("packs");
         waves.tag = "Packs";
         waves.guiskript = gui;

@@ -64,6 +64,9 @@ public class CombatTests
             Play.Do("tap " + chest, "wait 0.3");
         Assert.Equal(10, Play.Get<gold>("gold(Clone)").money);
         Assert.False(Play.Get<BoxCollider>(chest).enabled);
+        Play.Do("tap " + chest, "wait 0.3", "tap " + chest, "wait 0.3", "tap gold(Clone)");
+        Assert.Equal("MONEY : 310", Play.Label("money"));
+        Assert.Null(Play.Find("gold(Clone)"));
         Play.Do("wait 10");
         Assert.Contains(new[] { "chest0", "chest1" }, c => Play.Find(c).activeSelf && Play.Get<BoxCollider>(c).enabled);
     }

@@ -28,6 +28,7 @@ public class LevelTests
         Play.Do("press mainmenu.play");
         Assert.Equal("MONEY: 350", Play.Label("money"));
         Assert.Equal("LIFE 20", Play.Label("zivoty"));
+        Assert.Equal("WAVE: 1", Play.Label("wave"));
         Assert.Contains("ad: Unity Ads", Play.Output);
         Assert.Single(new[] { "chest0", "chest1" }, c => Play.Find(c).activeSelf);
         Assert.True(Play.Find("joystick").activeSelf);
