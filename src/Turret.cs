@@ -125,10 +125,12 @@ public class Turret : MonoBehaviour
 				GetComponent<Animator>().enabled = false;
 			}
 		}
-		// Exits are processed only while there is a target; a non-enemy collider that leaves still
-		// goes through Remove, which has no effect if it is not in the list.
-		if(target !=null)
+		// Exits are processed while enemies are listed, even when the target was destroyed; destroyed
+		// enemies are dropped first. A non-enemy collider that leaves still goes through Remove,
+		// which has no effect if it is not in the list.
+		if(minionyVOkruhu.Count > 0)
 		{
+			minionyVOkruhu.RemoveAll(m => m == null);
 			if(this.gameObject.tag == "ParticleTower"){
 				minionyVOkruhu.Remove(other.gameObject);
 				if(minionyVOkruhu.Count == 0){
@@ -157,7 +159,6 @@ public class Turret : MonoBehaviour
 				if(minionyVOkruhu.Count == 0){//pokud list neobsahuje žádné minony
 					target = null;
 				}else{//jinak pokud list nejsou null-> vezme prvni el listu
-					// A destroyed enemy at the head of the list leaves the old target unchanged.
 					if(minionyVOkruhu[0] != null){
 					target = minionyVOkruhu[0].gameObject.transform;
 					}
