@@ -1277,7 +1277,7 @@ public class guiScript : MonoBehaviour
             int index = ObjToChange.GetComponentInChildren<setTower>().activeIndex;
             float towerPrice = ObjToChange.GetComponentInChildren<setTower>().getPrice(index);
 
-            if ((totalMoney - towerPrice) > 0)
+            if ((totalMoney - towerPrice) >= 0)
             {
                  odebratPenize((int)towerPrice);
                 print(ObjToChange.name);

@@ -111,7 +111,7 @@ public class supportTower : MonoBehaviour {
 				GetComponent<Animator> ().enabled = false;
 			}
 		}
-		if (other.tag != "Player" && gameObject.tag == "BaseTower") {
+		if (other.tag != "Player" && other.tag == "BaseTower") {
 			other.GetComponent<modifyTower> ().skriptSetTower.ZmensiRadiusVeze (1f - radiusPercent);
 			other.GetComponent<modifyTower>().sphere.transform.localScale -= new Vector3(1,1,0);
 		}

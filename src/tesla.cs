@@ -57,12 +57,12 @@ public class tesla : MonoBehaviour {
 	void OnTriggerExit(Collider other){
 		if (other.gameObject.tag == "veze") {
 			Partikly.SetActive(false);
+			aktivni = false;
 			if (GetComponent<Animator> ().enabled = true) {
 				GetComponent<Animator> ().enabled = false;
 			}
 		}
 		if (other.tag == "Player") {
-			aktivni = false;
 			particle.SetActive (false);
 			target = null;
 
