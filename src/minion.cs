@@ -77,7 +77,7 @@ public class minion : MonoBehaviour
         moneyBase = money;
         currentHealth = maxHealth;
         // Delayed by a second so the ColliderDisplayText label exists before its object is read;
-        // damage taken before then finds sliderParent unset.
+        // damage taken before then reads it at once.
         Invoke("setSlider", 1.0f);
 
         // Without a splineMove on this object, the parent is expected to carry it; the same
@@ -162,10 +162,11 @@ public class minion : MonoBehaviour
             // repeating invoke starts only when none is running.
             poisonCycle = 5;
             poisonDMG = other.GetComponent<Projectile_BallTurret>().damage;
-            // isPoisoned is set on the first tick, and that tick runs at once with zero delay, so
-            // a second hit in the same frame sees it as already set.
+            // isPoisoned is set when the ticks start, so a second hit in the same frame sees it as
+            // already set.
             if (!isPoisoned)
             {
+                isPoisoned = true;
                 InvokeRepeating("poisonMinion", 0.0f, 1.0f);
             }
         }
@@ -176,6 +177,7 @@ public class minion : MonoBehaviour
             poisonDMG = other.GetComponent<particleProjectile>().damage;
             if (!isPoisoned)
             {
+                isPoisoned = true;
                 InvokeRepeating("poisonMinion", 0.0f, 1.0f);
             }
         }
@@ -196,6 +198,7 @@ public class minion : MonoBehaviour
             fireDMG = other.GetComponent<particleProjectile>().damage;
             if (!isFired)
             {
+                isFired = true;
                 InvokeRepeating("fireMinion", 0.0f, 1.0f);
             }
         }
@@ -206,6 +209,7 @@ public class minion : MonoBehaviour
             fireDMG = other.GetComponent<Projectile_BallTurret>().damage;
             if (!isFired)
             {
+                isFired = true;
                 InvokeRepeating("fireMinion", 0.0f, 1.0f);
             }
         }
@@ -237,6 +241,7 @@ public class minion : MonoBehaviour
             // extended.
             if (!isFrozen)
             {
+                isFrozen = true;
                 InvokeRepeating("freezeMinion", 0.0f, 1.0f);
             }
         }
@@ -341,10 +346,10 @@ public class minion : MonoBehaviour
             CancelInvoke("freezeMinion");
             isFrozen = false;
             freezeCycle = 5;
-            // Speed is restored only if slowFactor is 0; after this method set it to 1 it is never
-            // cleared here, so full speed returns only if other code resets it.
-            if (slowFactor == 0)
+            // Full speed and slowFactor 0 come back only when no slow area still covers the enemy.
+            if (insideSlowArea.Count == 0)
             {
+                slowFactor = 0;
 
                 if (splineM != null)
                 {
@@ -398,6 +403,10 @@ public class minion : MonoBehaviour
     {
         currentHealth -= value;
         PlayerPrefs.SetFloat("damageDone", PlayerPrefs.GetFloat("damageDone") + (value * 0.01f));
+        if (sliderParent == null)
+        {
+            setSlider();
+        }
         sliderr = sliderParent.GetComponentInChildren<UISlider>();
         // The cached value lets a re-enabled bar (setProgressBar) show the current health.
         sliderParent.GetComponent<cacheSliderValue>().sliderValue = currentHealth / maxHealth;

@@ -43,6 +43,13 @@ public class CombatTests
         Assert.False(Play.Get<guiScript>("gui").screenRay.canCastSpells);
         Play.Do("wait 13", "press guiScript.spell1", "wait 1");
         Assert.True(Play.Get<guiScript>("gui").screenRay.canCastSpells);
+
+        // At the start of the path the spell hurts an enemy in its first second, then the next
+        // enemy spawns inside it.
+        Play.Level();
+        Play.Do("press guiScript.spell1", "wait 0.6", "tap -8 0 20", "wait 4.5");
+        Assert.Equal(0.7f, Health(Play.Find("GOLEM(Clone)")), 3);
+        Assert.False(Play.Errors);
     }
 
     [Fact]
@@ -115,13 +122,15 @@ public class CombatTests
             else
                 shot.AddComponent<particleProjectile>().damage = 10;
         }
-        Play.Do("wait 5");
+        Play.Do("wait 2");
+        Assert.Equal(2.4f, enemies[15].GetComponent<minion>().splineM.speed, 3);
+        Play.Do("wait 3");
         for (int i = 0; i < enemies.Length; i++)
         {
             var kind = kinds[i / 3];
             Assert.Equal(1f - 10f * kind.mods[i % 3] * kind.ticks / (100 + 40 * (i % 3)), Health(enemies[i]), 3);
         }
-        Assert.Equal(2.4f, enemies[15].GetComponent<minion>().splineM.speed, 3);
+        Assert.Equal((0, 3f), (enemies[15].GetComponent<minion>().slowFactor, enemies[15].GetComponent<minion>().splineM.speed));
         Assert.Equal(3f, enemies[0].GetComponent<minion>().splineM.speed);
         Assert.False(Play.Errors);
     }

@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine's player loop, driven by a host: Engine.Step runs one frame
-// (pending Awake/OnEnable, Start, Update, due invokes, trigger messages, destroys, scene load).
+// (pending Awake/OnEnable, Start, Update, due invokes, Start of new behaviours, trigger messages,
+// destroys, scene load).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -45,6 +46,8 @@ namespace UnityEngine
                     Call(b, "Update");
             }
             RunInvokes();
+            // Behaviours made during Update or an invoke start before their first trigger, as in Unity.
+            StartAll();
             Triggers();
             keyDown = null;
             if (sceneToLoad != null)
